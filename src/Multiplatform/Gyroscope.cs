@@ -13,12 +13,12 @@ namespace UnitySharedLibrary.Multiplatform
         }
 
         /// <summary>
-        /// Accumulates the unbiased x rotation rate each physics step; on Android nothing is added,
-        /// so Roll stays at its last value.
+        /// Accumulates the unbiased x rotation rate each physics step on Android; elsewhere nothing
+        /// is added, so Roll stays at its last value.
         /// </summary>
         internal void FixedUpdate()
         {
-            if (!_androidPlatform)
+            if (_androidPlatform)
             {
                 _roll += Input.gyro.rotationRateUnbiased.x; 
             }                                                    
@@ -39,9 +39,6 @@ namespace UnitySharedLibrary.Multiplatform
         /// </summary>
         public float RollNormalized { get { return Roll / 100; } }
 
-        /// <summary>
-        /// Despite its name, this reads the x axis.
-        /// </summary>
-        public float RotationRateY { get { return Input.gyro.rotationRateUnbiased.x; } }
+        public float RotationRateY { get { return Input.gyro.rotationRateUnbiased.y; } }
     }
 }

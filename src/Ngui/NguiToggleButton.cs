@@ -8,9 +8,7 @@ namespace UnitySharedLibrary.Ngui
 
         void OnClick()
         {
-            // Uses activeInHierarchy, so an object hidden by an inactive parent is set active
-            // rather than inactive.
-            ObjectToToggle.SetActive(!ObjectToToggle.activeInHierarchy);
+            ObjectToToggle.SetActive(!ObjectToToggle.activeSelf);
         }
     }
 }
